@@ -98,9 +98,8 @@ public static class ObjectExtender
         
         MoveAnimatorHandler moveAnimator = pTarget.AddComponent<MoveAnimatorHandler>();
         moveAnimator.SetAnimData(pTime, pDelay, pAnimType, WRAPMODE.ONCE, 0, 0);
-        // The start value is the world position even though the animation is local; the two differ
-        // whenever the object has a parent.
-        moveAnimator.MoveAnimation(pTarget.transform.position, pTo, false);
+        // Starts from the local position, as the animation is local.
+        moveAnimator.MoveAnimation(pTarget.transform.localPosition, pTo, false);
         
         return moveAnimator;
     }
@@ -111,7 +110,7 @@ public static class ObjectExtender
         
         MoveAnimatorHandler moveAnimator = pTarget.AddComponent<MoveAnimatorHandler>();
         moveAnimator.SetAnimData(pTime, pDelay, pAnimType, pWrapMode, pWrapDeltaTime, pNumLoops);
-        moveAnimator.MoveAnimation(pTarget.transform.position, pTo, false);
+        moveAnimator.MoveAnimation(pTarget.transform.localPosition, pTo, false);
         
         return moveAnimator;        
     }
@@ -165,9 +164,8 @@ public static class ObjectExtender
         
         RotateAnimatorHandler rotateAnimator = pTarget.AddComponent<RotateAnimatorHandler>();
         rotateAnimator.SetAnimData(pTime, pDelay, pAnimType, WRAPMODE.ONCE, 0, 0);
-        // Starts from the local Euler angles even though the animation runs in world space; these
-        // differ when the object has a parent.
-        rotateAnimator.RotateAnimation(pTarget.transform.localRotation.eulerAngles, pTo, true);
+        // Starts from the world Euler angles, as the animation runs in world space.
+        rotateAnimator.RotateAnimation(pTarget.transform.rotation.eulerAngles, pTo, true);
         
         return rotateAnimator;
     }
@@ -178,7 +176,7 @@ public static class ObjectExtender
         
         RotateAnimatorHandler rotateAnimator = pTarget.AddComponent<RotateAnimatorHandler>();
         rotateAnimator.SetAnimData(pTime, pDelay, pAnimType, pWrapMode, pWrapDeltaTime, pNumLoops);
-        rotateAnimator.RotateAnimation(pTarget.transform.localRotation.eulerAngles, pTo, true);
+        rotateAnimator.RotateAnimation(pTarget.transform.rotation.eulerAngles, pTo, true);
         
         return rotateAnimator;
     }
