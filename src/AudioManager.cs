@@ -10,7 +10,7 @@ public class AudioManager : MonoBehaviour
 {
     /// <summary>
     /// Holds sources for every play call; one-shot sources are destroyed after their clip ends, so
-    /// entries may read as null and every lookup filters them out.
+    /// entries may read as null until the next play call drops them, and every lookup filters them out.
     /// </summary>
     private List<AudioSource>			_AudioSources = new List<AudioSource>();
     /// <summary>
@@ -65,11 +65,11 @@ public class AudioManager : MonoBehaviour
         AudioSource currentAudioSource = gameObject.AddComponent<AudioSource>();
         currentAudioSource.clip = Resources.Load(AudioPath + pName) as AudioClip;
         
-        // On a bad name the empty AudioSource added above stays on the GameObject and is not added
-        // to the list.
+        // On a bad name the empty AudioSource added above is destroyed and not added to the list.
         if (currentAudioSource.clip == null)
         {
             Debug.LogError("Invalid audio name: " + AudioPath + pName);
+            Destroy(currentAudioSource);
             return null;
         }
     
@@ -80,6 +80,7 @@ public class AudioManager : MonoBehaviour
         
         currentAudioSource.Play();
         
+        _AudioSources.RemoveAll((AudioSource source) => source == null);
         _AudioSources.Add(currentAudioSource);
         
         return currentAudioSource;
@@ -109,6 +110,7 @@ public class AudioManager : MonoBehaviour
         if (currentAudioSource.clip == null)
         {
             Debug.LogError("Invalid audio name: " + AudioPath + pName);
+            Destroy(currentAudioSource);
             return null;
         }
     
@@ -119,6 +121,7 @@ public class AudioManager : MonoBehaviour
         // Removes the source once the clip has played, based on clip length at normal pitch.
         Destroy(currentAudioSource, currentAudioSource.clip.length);
         
+        _AudioSources.RemoveAll((AudioSource source) => source == null);
         _AudioSources.Add(currentAudioSource);
         
         return currentAudioSource;
@@ -132,6 +135,7 @@ public class AudioManager : MonoBehaviour
         if (currentAudioSource.clip == null)
         {
             Debug.LogError("Invalid audio name: " + AudioPath + pName);
+            Destroy(currentAudioSource);
             return null;
         }
         
@@ -147,6 +151,7 @@ public class AudioManager : MonoBehaviour
         // source after 0.5 s. A pitch of zero gives an infinite lifetime.
         Destroy(currentAudioSource, currentAudioSource.clip.length / pPitch);
         
+        _AudioSources.RemoveAll((AudioSource source) => source == null);
         _AudioSources.Add(currentAudioSource);
         
         return currentAudioSource;
@@ -160,6 +165,7 @@ public class AudioManager : MonoBehaviour
         if (currentAudioSource.clip == null)
         {
             Debug.LogError("Invalid audio name: " + AudioPath + pName);
+            Destroy(currentAudioSource);
             return null;
         }
     
@@ -171,6 +177,7 @@ public class AudioManager : MonoBehaviour
         
         Destroy(currentAudioSource, currentAudioSource.clip.length / pPitch);
         
+        _AudioSources.RemoveAll((AudioSource source) => source == null);
         _AudioSources.Add(currentAudioSource);
         
         return currentAudioSource;
@@ -184,6 +191,7 @@ public class AudioManager : MonoBehaviour
         if (currentAudioSource.clip == null)
         {
             Debug.LogError("Invalid audio name: " + AudioPath + pName);
+            Destroy(currentAudioSource);
             return null;
         }
     
@@ -198,6 +206,7 @@ public class AudioManager : MonoBehaviour
         
         Destroy(currentAudioSource, currentAudioSource.clip.length / pitch);
         
+        _AudioSources.RemoveAll((AudioSource source) => source == null);
         _AudioSources.Add(currentAudioSource);
         
         return currentAudioSource;

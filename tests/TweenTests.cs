@@ -22,6 +22,9 @@ public class TweenTests : SceneTest
         Assert.True(Distance(new Vector3(4, 5, 6), target.transform.position) < 0.2f);
         Run(1);
         AssertNear(new Vector3(10, 0, 0), target.transform.position);
+        target.PlayLocalMoveAnimation(Vector3.zero, 1, 0, ANIMATIONTYPE.LINEAR, WRAPMODE.LOOP, 0, 1);
+        Run(FrameTime);
+        AssertNear(new Vector3(10, 0, 0), target.transform.position);
 
         target.PlayMoveAnimation(new Vector3(0, 9, 0), 1, 0, ANIMATIONTYPE.LINEAR);
         Run(0.5f);
@@ -50,6 +53,9 @@ public class TweenTests : SceneTest
         Run(FrameTime);
         Assert.InRange(target.transform.rotation.eulerAngles.y, 88, 90);
         Run(1);
+        AssertNear(new Vector3(0, 45, 0), target.transform.rotation.eulerAngles, 0.01f);
+        target.PlayRotateAnimation(new Vector3(0, 45, 0), 1, 0, ANIMATIONTYPE.LINEAR, WRAPMODE.LOOP, 0, 1);
+        Run(FrameTime);
         AssertNear(new Vector3(0, 45, 0), target.transform.rotation.eulerAngles, 0.01f);
         target.PlayLocalRotateAnimation(new Vector3(0, 10, 0), 1, 0, ANIMATIONTYPE.LINEAR);
         Run(1.05f);
