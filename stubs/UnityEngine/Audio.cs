@@ -1,6 +1,7 @@
 // A plain stand-in for the Unity engine: clips read from the Resources folder beside the running program,
 // and sources that write a line to the console for each play instead of sounding on a device.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -20,10 +21,8 @@ namespace UnityEngine
         /// <summary>The WAV clip at that path, without extension, under Resources; null when there is none.</summary>
         public static Object Load(string pPath)
         {
-            string folder = Path.GetDirectoryName(Folder(pPath));
-            if (!Directory.Exists(folder)) return null;
-            string file = Directory.GetFiles(folder, Path.GetFileName(pPath) + ".wav").FirstOrDefault();
-            return file == null ? null : LoadClip(file);
+            string file = Folder(pPath) + ".wav";
+            return File.Exists(file) ? LoadClip(file) : null;
         }
 
         public static Object[] LoadAll(string pPath)
@@ -32,9 +31,16 @@ namespace UnityEngine
             return Directory.Exists(folder) ? Directory.GetFiles(folder, "*.wav").Select(LoadClip).ToArray() : new Object[0];
         }
 
-        /// <summary>Reads the length from the WAV header: the data chunk's size over the fmt chunk's bytes per second.</summary>
+        static Dictionary<string, AudioClip> _Loaded = new Dictionary<string, AudioClip>();
+
+        /// <summary>
+        /// Reads the length from the WAV header: the data chunk's size over the fmt chunk's bytes per second.
+        /// A file is read once; later loads get the same clip.
+        /// </summary>
         static AudioClip LoadClip(string pFile)
         {
+            AudioClip clip;
+            if (_Loaded.TryGetValue(pFile, out clip)) return clip;
             byte[] bytes = File.ReadAllBytes(pFile);
             int bytesPerSecond = 0, dataSize = 0;
             for (int i = 12; i + 8 <= bytes.Length; i += 8 + BitConverter.ToInt32(bytes, i + 4))
@@ -43,7 +49,7 @@ namespace UnityEngine
                 if (chunk == "fmt ") bytesPerSecond = BitConverter.ToInt32(bytes, i + 16);
                 if (chunk == "data") dataSize = BitConverter.ToInt32(bytes, i + 4);
             }
-            return new AudioClip { name = Path.GetFileNameWithoutExtension(pFile), length = bytesPerSecond == 0 ? 0 : (float) dataSize / bytesPerSecond };
+            return _Loaded[pFile] = new AudioClip { name = Path.GetFileNameWithoutExtension(pFile), length = bytesPerSecond == 0 ? 0 : (float) dataSize / bytesPerSecond };
         }
     }
 
