@@ -74,7 +74,7 @@ public class AudioManager : MonoBehaviour
         }
     
         // Volume 100 gives 1.0, and 50 gives 0.5.
-        currentAudioSource.volume = (float) Volume * 0.01f;
+        currentAudioSource.volume = Volume * 0.01f;
         
         currentAudioSource.loop = true;
         
@@ -114,7 +114,7 @@ public class AudioManager : MonoBehaviour
             return null;
         }
     
-        currentAudioSource.volume = (float) Volume * 0.01f;
+        currentAudioSource.volume = Volume * 0.01f;
         
         currentAudioSource.Play();
         
@@ -141,7 +141,7 @@ public class AudioManager : MonoBehaviour
         
         // Both percentages are combined, so Volume 100 and pVolume 50 give 100 * 50 * 0.0001 =
         // 0.5.
-        currentAudioSource.volume = (float) Volume * (float) pVolume * 0.0001f;
+        currentAudioSource.volume = (float) Volume * pVolume * 0.0001f;
         
         currentAudioSource.pitch = pPitch;
         
@@ -169,7 +169,7 @@ public class AudioManager : MonoBehaviour
             return null;
         }
     
-        currentAudioSource.volume = (float) Volume * 0.01f;
+        currentAudioSource.volume = Volume * 0.01f;
         
         currentAudioSource.pitch = pPitch;
         
@@ -195,7 +195,7 @@ public class AudioManager : MonoBehaviour
             return null;
         }
     
-        currentAudioSource.volume = (float) Volume * 0.01f;
+        currentAudioSource.volume = Volume * 0.01f;
         
         // Each semitone multiplies pitch by about the twelfth root of two, so +12 gives about 2.0
         // and -12 about 0.5.

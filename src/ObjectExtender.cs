@@ -364,7 +364,7 @@ public static class ObjectExtender
         
         for(int i = 0; i < objectColorerArr.Length; i++)
         {
-            if((objectColorerArr[i] as ColorAnimatorHandler).PropertyName == pName)
+            if(objectColorerArr[i].PropertyName == pName)
             {
                 UnityEngine.Object.Destroy(objectColorerArr[i]);
             }
