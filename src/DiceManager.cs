@@ -181,7 +181,7 @@ public class DiceManager : MonoBehaviour
 
         _Dice.rigidbody.AddForce(_SwipeVector, ForceMode.Impulse);
         // Spin adds a forward roll from swipe height plus the current idle spin axis.
-        _Dice.rigidbody.AddTorque(new Vector3(1.0f, 0.0f, 0.0f) * _SwipeVector.y * 0.1f + currentAxis * rotateSpeed * 0.01f, ForceMode.Impulse);
+        _Dice.rigidbody.AddTorque(Vector3.right * _SwipeVector.y * 0.1f + currentAxis * rotateSpeed * 0.01f, ForceMode.Impulse);
 		
 		
 		// Gives the die time to settle before the reset hint appears.

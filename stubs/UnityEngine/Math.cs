@@ -11,6 +11,7 @@ namespace UnityEngine
         public Vector3(float pX, float pY, float pZ) { x = pX; y = pY; z = pZ; }
 
         public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
+        public static Vector3 right { get { return new Vector3(1, 0, 0); } }
         internal float magnitude { get { return Mathf.Sqrt(x * x + y * y + z * z); } }
 
         public static Vector3 operator +(Vector3 pA, Vector3 pB) { return new Vector3(pA.x + pB.x, pA.y + pB.y, pA.z + pB.z); }
