@@ -215,13 +215,13 @@ public class AudioManager : MonoBehaviour
     /// <summary>
     /// Matches on the clip asset name, without the AudioPath prefix.
     /// </summary>
-    public void StopSound(string name)
+    public void StopSound(string pName)
     {
         List<AudioSource> activeAudioSources = _AudioSources.FindAll((AudioSource source) => source != null && source.isPlaying == true);
         
         foreach (AudioSource activeAudioSource in activeAudioSources)
         {
-            if (activeAudioSource.clip.name == name)
+            if (activeAudioSource.clip.name == pName)
             {
                 activeAudioSource.Stop();
                 
@@ -230,26 +230,26 @@ public class AudioManager : MonoBehaviour
         }
     }
     
-    public void MuteSound(string name)
+    public void MuteSound(string pName)
     {
         List<AudioSource> activeAudioSources = _AudioSources.FindAll((AudioSource source) => source != null && source.isPlaying == true);
         
         foreach (AudioSource activeAudioSource in activeAudioSources)
         {
-            if (activeAudioSource.clip.name == name)
+            if (activeAudioSource.clip.name == pName)
             {
                 activeAudioSource.mute = true;
             }
         }   
     }
     
-    public void UnmuteSound(string name)
+    public void UnmuteSound(string pName)
     {
         List<AudioSource> activeAudioSources = _AudioSources.FindAll((AudioSource source) => source != null && source.isPlaying == true);
         
         foreach (AudioSource activeAudioSource in activeAudioSources)
         {
-            if (activeAudioSource.clip.name == name)
+            if (activeAudioSource.clip.name == pName)
             {
                 activeAudioSource.mute = false;
             }
